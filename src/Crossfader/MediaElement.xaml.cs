@@ -24,17 +24,23 @@ namespace Crossfader
         {
             InitializeComponent();
 
-            // Each player gets its own ended handler, which frees only that player's index.
+            // Each player gets its own ended handler, which frees only that player's index; a
+            // sound that fails to open frees its channel through the same handler.
             ChannelCollection.Add(new MediaPlayer());
             ChannelCollection[0].MediaEnded += new EventHandler(MediaElement_MediaEnded);
+            ChannelCollection[0].MediaFailed += new EventHandler<ExceptionEventArgs>(MediaElement_MediaEnded);
             ChannelCollection.Add(new MediaPlayer());
             ChannelCollection[1].MediaEnded += new EventHandler(MediaElement1_MediaEnded);
+            ChannelCollection[1].MediaFailed += new EventHandler<ExceptionEventArgs>(MediaElement1_MediaEnded);
             ChannelCollection.Add(new MediaPlayer());
             ChannelCollection[2].MediaEnded += new EventHandler(MediaElement2_MediaEnded);
+            ChannelCollection[2].MediaFailed += new EventHandler<ExceptionEventArgs>(MediaElement2_MediaEnded);
             ChannelCollection.Add(new MediaPlayer());
             ChannelCollection[3].MediaEnded += new EventHandler(MediaElement3_MediaEnded);
+            ChannelCollection[3].MediaFailed += new EventHandler<ExceptionEventArgs>(MediaElement3_MediaEnded);
             ChannelCollection.Add(new MediaPlayer());
             ChannelCollection[4].MediaEnded += new EventHandler(MediaElement4_MediaEnded);
+            ChannelCollection[4].MediaFailed += new EventHandler<ExceptionEventArgs>(MediaElement4_MediaEnded);
             for (int i = 0; i < ChannelCollectionCount; i++)
             {
                 IsChannelBusy.Add(false);
@@ -86,11 +92,10 @@ namespace Crossfader
             int ClannelIndex = 0;
             while (ClannelIndex > -1)
             {
-                // Wraps back to channel 0 after the last index, so the scan goes round the
-                // channels again.
+                // Ends after the last index: with all five channels busy the sound is not played.
                 if (ClannelIndex > ChannelCollectionCount-1)
                 {
-                    ClannelIndex = 0;
+                    return;
                 }
                 if (!IsChannelBusy[ClannelIndex])
                 {
