@@ -68,7 +68,16 @@ namespace Crossfader
         {
             get { return (string)GetValue(SourceProperty); }
 
-            set { SetValue(SourceProperty, value); }
+            set
+            {
+                // The path it already holds raises no change, so it is played again here.
+                if (value != null && value == Source)
+                {
+                    SetSource(value);
+                    return;
+                }
+                SetValue(SourceProperty, value);
+            }
         }
 
         /// <summary>
