@@ -98,48 +98,48 @@ namespace Crossfader
         /// </summary>
         public void SetSource(string NewUri)
         {
-            int ClannelIndex = 0;
-            while (ClannelIndex > -1)
+            int ChannelIndex = 0;
+            while (ChannelIndex > -1)
             {
                 // Ends after the last index: with all five channels busy the sound is not played.
-                if (ClannelIndex > ChannelCollectionCount-1)
+                if (ChannelIndex > ChannelCollectionCount-1)
                 {
                     return;
                 }
-                if (!IsChannelBusy[ClannelIndex])
+                if (!IsChannelBusy[ChannelIndex])
                 {
-                    IsChannelBusy[ClannelIndex] = true;
-                    SetSource(NewUri, ChannelCollection[ClannelIndex]);
-                    ClannelIndex = -1;
+                    IsChannelBusy[ChannelIndex] = true;
+                    SetSource(NewUri, ChannelCollection[ChannelIndex]);
+                    ChannelIndex = -1;
                     return;
                 }
-                ClannelIndex++;
+                ChannelIndex++;
             }
         }
 
-        private void SetSource(string NewUri, MediaPlayer ClannelBase)
+        private void SetSource(string NewUri, MediaPlayer ChannelBase)
         {
             // The path is opened relative, so NewUri has to be a relative path.
-            ClannelBase.Open(new Uri(NewUri, UriKind.Relative));
-            ClannelBase.Play();
+            ChannelBase.Open(new Uri(NewUri, UriKind.Relative));
+            ChannelBase.Play();
         }
 
-        private void ClannelBase_MediaFailed(object sender, ExceptionRoutedEventArgs e)
+        private void ChannelBase_MediaFailed(object sender, ExceptionRoutedEventArgs e)
         {
             // Each XAML element keeps its channel index as a string in Tag, from "0" to "4", and
             // that index is parsed here.
-            System.Windows.Controls.MediaElement ClannelBase = (System.Windows.Controls.MediaElement)sender;
-            String Id = (String)ClannelBase.Tag;
-            int ClannelId = Int32.Parse(Id);
-            IsChannelBusy[ClannelId] = false;
+            System.Windows.Controls.MediaElement ChannelBase = (System.Windows.Controls.MediaElement)sender;
+            String Id = (String)ChannelBase.Tag;
+            int ChannelId = Int32.Parse(Id);
+            IsChannelBusy[ChannelId] = false;
         }
 
-        private void ClannelBase_MediaEnded(object sender, RoutedEventArgs e)
+        private void ChannelBase_MediaEnded(object sender, RoutedEventArgs e)
         {
-            System.Windows.Controls.MediaElement ClannelBase = (System.Windows.Controls.MediaElement)sender;
-            String Id = (String)ClannelBase.Tag;
-            int ClannelId = Int32.Parse(Id);
-            IsChannelBusy[ClannelId] = false;
+            System.Windows.Controls.MediaElement ChannelBase = (System.Windows.Controls.MediaElement)sender;
+            String Id = (String)ChannelBase.Tag;
+            int ChannelId = Int32.Parse(Id);
+            IsChannelBusy[ChannelId] = false;
         }
 
         /// <summary>
